@@ -134,9 +134,14 @@ namespace miveVan
             xml = xml + "<Rating>" + rating + "</Rating>" + Environment.NewLine;
             xml = xml + "<YourOS>" + SecurityElement.Escape(asOS) + "</YourOS>" + Environment.NewLine;
             xml = xml + "</ReviewApp>" + Environment.NewLine;
-            // The reply is shown as it stands and the form closes whether or not posting worked; a
-            // null reply is passed straight to MessageBox.Show.
+            // The reply is shown as it stands and the form closes. When posting fails (a null
+            // reply), that is reported and the form stays open, so the review can be sent again.
             string textdata = postXMLData(url, xml);
+            if (textdata == null)
+            {
+                MessageBox.Show("Your review could not be sent. Please try again.", pd.pd_title);
+                return;
+            }
             MessageBox.Show(textdata);
             Close();
         }
@@ -145,9 +150,9 @@ namespace miveVan
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(destinationUrl);
-                // ASCII encoding turns every character outside ASCII into '?', so the body is sent
-                // one byte per character and ContentLength below is that same count.
-                byte[] bytes = System.Text.Encoding.ASCII.GetBytes(requestXml);
+                // The body is encoded as UTF-8, as the XML declares, and ContentLength below is its
+                // byte count.
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(requestXml);
                 // ContentLength must be set before GetRequestStream is called, and it must match
                 // the bytes written.
                 request.ContentType = "text/xml"; request.ContentLength = bytes.Length;
@@ -157,11 +162,14 @@ namespace miveVan
                 requestStream.Close();
                 HttpWebResponse response;
                 response = (HttpWebResponse)request.GetResponse();
-                if (response.StatusCode == HttpStatusCode.OK)
+                using (response)
                 {
-                    Stream responseStream = response.GetResponseStream();
-                    string responseStr = new StreamReader(responseStream).ReadToEnd();
-                    return responseStr;
+                    if (response.StatusCode == HttpStatusCode.OK)
+                    {
+                        Stream responseStream = response.GetResponseStream();
+                        string responseStr = new StreamReader(responseStream).ReadToEnd();
+                        return responseStr;
+                    }
                 }
             }
             catch { }

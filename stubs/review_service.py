@@ -24,13 +24,13 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         if (url.hostname or self.headers.get("Host", "")).split(":")[0] != "reviews.example" or url.path != "/services/review.php":
             return self.send_error(404)
-        body = self.rfile.read(int(self.headers.get("Content-Length", 0))).decode("ascii", "replace")
+        body = self.rfile.read(int(self.headers.get("Content-Length", 0))).decode("utf-8")
         try:
             review = read_review(body)
         except (ValueError, ET.ParseError) as error:
             return self.send_error(400, str(error))
-        with open(sys.argv[2], "a") as store:
-            store.write(json.dumps(review) + "\n")
+        with open(sys.argv[2], "a", encoding="utf-8") as store:
+            store.write(json.dumps(review, ensure_ascii=False) + "\n")
         reply = "Thank you, %s, for your review of %s." % (review["Name"], review["ReviewApp"])
         self.send_response(200)
         self.send_header("Content-Type", "text/plain; charset=utf-8")

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using miveVan;
 using Xunit;
@@ -68,7 +69,7 @@ namespace Tests
             bool open;
             List<string> boxes = Show(NewForm(), f =>
             {
-                Type(f, "nameTextBox", "Ann <Lee> & Co");
+                Type(f, "nameTextBox", "Ann <Lée> & Co");
                 Type(f, "emailTextBox", "ann@mail.example");
                 Type(f, "commentsTextBox", "Converts well");
                 Type(f, "osTextBox", "Debian 12");
@@ -81,8 +82,32 @@ namespace Tests
             string[] reviews = Reviews();
             Assert.Equal(before + 1, reviews.Length);
             Assert.Equal("{\"ReviewApp\": \"Mail Tool\", \"SoftwareVersion\": \"SOFTWARE_VERSION\", \"SerialKey\": \"SN-42\", "
-                + "\"Name\": \"Ann <Lee> & Co\", \"Email\": \"ann@mail.example\", \"ReviewMsg\": \"Converts well\", "
+                + "\"Name\": \"Ann <Lée> & Co\", \"Email\": \"ann@mail.example\", \"ReviewMsg\": \"Converts well\", "
                 + "\"Rating\": \"2\", \"YourOS\": \"Debian 12\"}", reviews[before]);
+        }
+
+        [Fact]
+        public void FailedSubmitIsReportedAndTheDialogStaysOpen()
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+            bool open;
+            List<string> boxes;
+            try
+            {
+                boxes = Show(NewForm(), f =>
+                {
+                    Type(f, "nameTextBox", "Ann");
+                    Type(f, "emailTextBox", "ann@mail.example");
+                    Type(f, "commentsTextBox", "Converts well");
+                    Type(f, "osTextBox", "Debian 12");
+                    Click(f, "submitButton");
+                }, out open);
+            }
+            finally { WebRequest.DefaultWebProxy = proxy; }
+
+            Assert.True(open);
+            Assert.Equal(new[] { "Mail Tool" }, boxes);
         }
 
         [Fact]
