@@ -16,7 +16,7 @@ namespace miveVan
         string rating;
         string fullname;
         string emailid;
-        string asOS;
+        string yourOS;
         string comments;
         string softwareVersion;
 
@@ -84,7 +84,7 @@ namespace miveVan
             fullname = nameTextBox.Text;
             emailid = emailTextBox.Text;
             comments = commentsTextBox.Text;
-            asOS = osTextBox.Text;
+            yourOS = osTextBox.Text;
             // Stays empty when no licence is attached or reading its serial fails, and an empty
             // SerialKey element is still sent.
             string serialKey = "";
@@ -115,7 +115,7 @@ namespace miveVan
                 MessageBox.Show("Please write your review", pd.pd_title);
                 return;
             }
-            if (String.IsNullOrEmpty(asOS))
+            if (String.IsNullOrEmpty(yourOS))
             {
                 MessageBox.Show("Please tell us your operating system", pd.pd_title);
                 return;
@@ -132,7 +132,7 @@ namespace miveVan
             xml = xml + "<Email>" + SecurityElement.Escape(emailid) + "</Email>" + Environment.NewLine;
             xml = xml + "<ReviewMsg>" + SecurityElement.Escape(comments) + "</ReviewMsg>" + Environment.NewLine;
             xml = xml + "<Rating>" + rating + "</Rating>" + Environment.NewLine;
-            xml = xml + "<YourOS>" + SecurityElement.Escape(asOS) + "</YourOS>" + Environment.NewLine;
+            xml = xml + "<YourOS>" + SecurityElement.Escape(yourOS) + "</YourOS>" + Environment.NewLine;
             xml = xml + "</ReviewApp>" + Environment.NewLine;
             // The reply is shown as it stands and the form closes. When posting fails (a null
             // reply), that is reported and the form stays open, so the review can be sent again.
