@@ -76,8 +76,7 @@ namespace miveVan
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url + "?datarequested=" + data);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            String result = new StreamReader(response.GetResponseStream()).ReadToEnd();
-            return result;
+            return new StreamReader(response.GetResponseStream()).ReadToEnd();
         }
         private void submitButton_Click(object sender, EventArgs e)
         {
@@ -121,8 +120,7 @@ namespace miveVan
                 return;
             }
             string url = "http://reviews.example/services/review.php";
-            string xml = "";
-            xml = xml + "<?xml version='1.0' encoding='UTF-8'?>" + Environment.NewLine;
+            string xml = "<?xml version='1.0' encoding='UTF-8'?>" + Environment.NewLine;
             xml = xml + "<ReviewApp>" + pd.pd_title + "</ReviewApp>" + Environment.NewLine;
             xml = xml + "<SoftwareVersion>" + softwareVersion + "</SoftwareVersion>" + Environment.NewLine;
             xml = xml + "<SerialKey>" + serialKey + "</SerialKey>" + Environment.NewLine;
@@ -160,15 +158,11 @@ namespace miveVan
                 Stream requestStream = request.GetRequestStream();
                 requestStream.Write(bytes, 0, bytes.Length);
                 requestStream.Close();
-                HttpWebResponse response;
-                response = (HttpWebResponse)request.GetResponse();
-                using (response)
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        Stream responseStream = response.GetResponseStream();
-                        string responseStr = new StreamReader(responseStream).ReadToEnd();
-                        return responseStr;
+                        return new StreamReader(response.GetResponseStream()).ReadToEnd();
                     }
                 }
             }
